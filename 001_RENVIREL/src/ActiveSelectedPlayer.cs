@@ -7,6 +7,12 @@ public class ActiveSelectedPlayer : MonoBehaviour {
 	
 	public Transform mPlayer;
 	
+	// The character saved on the menu rides.
+	void Start ()
+	{
+		SelectPlayer( PlayerPrefs.GetInt(GameDataBase.SelectedPlayer) );
+	}
+	
 	public void SelectPlayer( int val ) 
 	{
 		if( val == 0 )

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 
 namespace RENVIREL
 {
@@ -43,6 +44,41 @@ namespace RENVIREL
         public Texture OrangeTexture;
         public Texture BlackTexture;
         public Texture WhiteTexture;
+    }
+
+    /// <summary>
+    /// The main menu's handler: the rewarded video that unlocks the next level, and Play.
+    /// </summary>
+    public class MainMenuHadler : MonoBehaviour
+    {
+        public static MainMenuHadler Instance;
+        public Menus menus;
+
+        private void Awake()
+        {
+            Instance = this;
+        }
+        public void OnClickRewardedVideoButton(int VideoNumber)
+        {
+            if (!RewardedVideoAd.HasVideo)
+            {
+                menus.VedioFailPanel.SetActive(true);
+                return;
+            }
+            RewardedVideoAd.Show(() => OnRewardedVideoWatched(VideoNumber));
+        }
+        void OnRewardedVideoWatched(int VideoNumber)
+        {
+            if (VideoNumber == GameDataBase.VideoForUnLockLevel)
+            {
+                menus.LevelSelectionPanel.GetComponent<LevelSelection>().GiveRewardedVideoLevelUnLock();
+            }
+        }
+        public void OnClickPlay()
+        {
+            menus.Loading.SetActive(true);
+            SceneManager.LoadScene("Gameplay");
+        }
     }
     
     /// <summary>
