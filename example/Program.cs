@@ -32,6 +32,7 @@ levels.UnlockedLevels[1].GetComponent<Button>().onClick.Invoke();
 Step($"level {PlayerPrefs.GetInt(GameDataBase.SelectedLevel) + 1} selected, loading shown: {menus.Loading.activeSelf}");
 
 var ai = GameObject.FindWithTag("AI_Player").transform;
+var path = GameObject.Find("AI_Path").transform;
 var reached = new HashSet<Transform>();
 var camera = GameObject.Find("Main Camera").transform;
 for (int frame = 1; frame <= 500; frame++)
@@ -39,7 +40,7 @@ for (int frame = 1; frame <= 500; frame++)
     var keys = frame == 450 ? new[] { KeyCode.A } : frame == 475 ? new[] { KeyCode.S } : new KeyCode[0];
     Host.Frame(0.02f, keys);
     if (frame == 1) Step($"{RaceManager.Instance.raceState}: {RaceManager.Instance.Racers[0].name} rides");
-    foreach (Transform point in GameObject.Find("AI_Path").transform)
+    foreach (Transform point in path)
         if (Vector3.Distance(ai.position, point.position) <= 1 && reached.Add(point))
             Step($"{RaceManager.Instance.raceState}: AI at {point.name} ({point.gameObject.tag}), throttle {ai.GetComponent<controlHub_AI>().Vertical}");
     if (keys.Length > 0) Step($"key {keys[0]}: camera at {camera.localPosition}, rig at {camera.parent.position}");
