@@ -84,7 +84,8 @@ public class GameplayTests : SceneTest
         Frames(10, 0.1f);
         Assert.Equal("(0.0, 3.0, 10.0)", rig.position.ToString());
 
-        Host.Frame(0.1f, KeyCode.A);
+        // A key pressed on a frame too short for a physics step still switches the view.
+        Host.Frame(0.01f, KeyCode.A);
         Assert.Equal("(0.0, 3.0, 20.0)", rig.position.ToString());
         Assert.Equal("(-8.0, 2.0, 0.0)", camera.localPosition.ToString());
         Assert.Equal(Quaternion.Euler(25, 90, 0), camera.localRotation);

@@ -13,12 +13,6 @@ public class CameraMove01 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-
-	}
-
-	void FixedUpdate () {
-
-		MoveObj ();
 		if (Input.GetKeyDown (KeyCode.A)) {
 			ChangeView01 ();
 		}
@@ -26,11 +20,16 @@ public class CameraMove01 : MonoBehaviour {
 			ChangeView02 ();
 		}
 	}
+
+	void FixedUpdate () {
+
+		MoveObj ();
+	}
 		
 	void MoveObj () {
-		// smoothDeltaTime times the negative speed moves the rig back along its own z axis, about
+		// The physics step's time times the negative speed moves the rig back along its own z axis,
 		// 10 units a second.
-		float speed = Time.smoothDeltaTime * moveSpeed;
+		float speed = Time.fixedDeltaTime * moveSpeed;
 		transform.Translate (0.0f, 0.0f, speed);
 	}
 

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float deltaTime, smoothDeltaTime;
+        public static float deltaTime, smoothDeltaTime, fixedDeltaTime = 0.02f;
     }
 
     public enum KeyCode { A, S }
@@ -53,6 +53,7 @@ namespace UnityEngine
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
         class Routine { public IEnumerator steps; public float wait; }
         static readonly List<Routine> routines = new List<Routine>();
+        static double physicsDue;
 
         internal static void StartCoroutine(IEnumerator steps) => Resume(new Routine { steps = steps });
 
@@ -66,10 +67,12 @@ namespace UnityEngine
 
         static List<Behaviour> Behaviours() => GameObject.scene.SelectMany(g => g.components).OfType<Behaviour>().ToList();
 
-        /// <summary>One frame of the given seconds, with the keys pressed down in it.</summary>
+        /// <summary>
+        /// One frame of the given seconds, with the keys pressed down in it. FixedUpdate runs once for
+        /// each whole physics step of Time.fixedDeltaTime that has come due, so none, one or several.
+        /// </summary>
         public static void Frame(float seconds, params KeyCode[] keys)
         {
-            Time.deltaTime = Time.smoothDeltaTime = seconds;
             Input.pressed = keys;
             var behaviours = Behaviours();
             foreach (var b in behaviours)
@@ -78,7 +81,10 @@ namespace UnityEngine
                     b.started = true;
                     b.Call("Start");
                 }
-            foreach (var b in behaviours) if (b.live) b.Call("FixedUpdate");
+            Time.deltaTime = Time.fixedDeltaTime;
+            for (physicsDue += seconds; physicsDue >= Time.fixedDeltaTime; physicsDue -= Time.fixedDeltaTime)
+                foreach (var b in behaviours) if (b.live) b.Call("FixedUpdate");
+            Time.deltaTime = Time.smoothDeltaTime = seconds;
             foreach (var b in behaviours) if (b.live) b.Call("Update");
             foreach (var r in routines.ToArray()) if ((r.wait -= seconds) <= 0) Resume(r);
         }
@@ -88,6 +94,7 @@ namespace UnityEngine
             foreach (var b in Behaviours()) b.live = false;
             GameObject.scene.Clear();
             routines.Clear();
+            physicsDue = 0;
             Scenes[name]();
         }
     }
