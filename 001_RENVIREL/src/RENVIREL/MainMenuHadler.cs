@@ -101,6 +101,7 @@ namespace RENVIREL
         private void OnEnable()
         {
             PlayerCharacterSelectionPanel.SetActive(true);
+            BicycleSelectionPanel.SetActive(false);
             ShowPlayerForInApp();
         }
         
