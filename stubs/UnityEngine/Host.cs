@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float deltaTime, smoothDeltaTime, fixedDeltaTime = 0.02f;
+        public static float deltaTime, fixedDeltaTime = 0.02f;
     }
 
     public enum KeyCode { A, S }
@@ -84,7 +84,7 @@ namespace UnityEngine
             Time.deltaTime = Time.fixedDeltaTime;
             for (physicsDue += seconds; physicsDue >= Time.fixedDeltaTime; physicsDue -= Time.fixedDeltaTime)
                 foreach (var b in behaviours) if (b.live) b.Call("FixedUpdate");
-            Time.deltaTime = Time.smoothDeltaTime = seconds;
+            Time.deltaTime = seconds;
             foreach (var b in behaviours) if (b.live) b.Call("Update");
             foreach (var r in routines.ToArray()) if ((r.wait -= seconds) <= 0) Resume(r);
         }
