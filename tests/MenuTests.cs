@@ -36,13 +36,13 @@ public class MenuTests : SceneTest
     {
         var levels = OpenLevelSelection(cleared);
         var environments = new[] { levels.Envoirment1, levels.Envoirment2, levels.Envoirment3 };
-        for (int i = 0; i < 30; i++)
+        for (int i = 0; i < environments.Length * GameDataBase.NumberOfLevelinEnvoirment; i++)
         {
             Assert.Equal(i <= cleared, levels.UnlockedLevels[i].activeSelf);
             Assert.Equal(i > cleared, levels.LockedLevels[i].activeSelf);
             Assert.Equal(i == cleared + 1, VideoMarked(levels, i));
-            Assert.Same(environments[i / 10], levels.UnlockedLevels[i].transform.parent);
-            Assert.Same(environments[i / 10], levels.LockedLevels[i].transform.parent);
+            Assert.Same(environments[i / GameDataBase.NumberOfLevelinEnvoirment], levels.UnlockedLevels[i].transform.parent);
+            Assert.Same(environments[i / GameDataBase.NumberOfLevelinEnvoirment], levels.LockedLevels[i].transform.parent);
         }
         Assert.Equal(new[] { environment2Locked, environment3Locked }, Shown(levels.LockEvr2, levels.LockEvr3));
     }
